@@ -1,5 +1,6 @@
 using RTLService;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -23,7 +24,7 @@ public class CherryblossomLinkLevel
 	public string audio;
 
 	// reference
-	private GameObject link_object;
+	private List<GameObject> link_objects = new List<GameObject>();
 
 	// initialization
 	public void init()
@@ -49,8 +50,7 @@ public class CherryblossomLinkLevel
 
 		} else {
 			
-			// Non-sphere scenes place a copy on each of four cube faces, and link_object keeps
-			// only the last, so destroy removes only that one.
+			// Non-sphere scenes place a copy on each of four cube faces; destroy removes them all.
 			for (int i=0; i<4; i++) {
 				
 				position = CardboardUtils.uv_to_cube(700, i, u, v);
@@ -65,13 +65,13 @@ public class CherryblossomLinkLevel
 		switch (type) {
 		case "link":
 			{
-				link_object = create_link(position, size);
+				link_objects.Add(create_link(position, size));
 				break;
 			}
 		case "hotspot":
 			{
 				// Always passes 50 regardless of size.
-				link_object = create_hotspot(position, 50);
+				link_objects.Add(create_hotspot(position, 50));
 				break;
 			}
 		default:
@@ -170,9 +170,10 @@ public class CherryblossomLinkLevel
 
 	public void destroy()
 	{
-		if (link_object != null) {
+		foreach (GameObject link_object in link_objects) {
 			UnityEngine.Object.Destroy(link_object);
 		}
+		link_objects.Clear();
 	}
 
 	#endregion

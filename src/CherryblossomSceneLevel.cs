@@ -102,6 +102,7 @@ public class CherryblossomSceneLevel {
 			EventManager.get_instance().execute ("on_main", this);
 		}
 
+		init_geometry ();
 		init_camera ();
 		init_audio(audio);
 		init_music();

@@ -21,15 +21,19 @@ public class EventManager
 	public void execute(string event_name, object data = null)
 	{
 
+		// Unregistered names are logged but otherwise ignored.
+		if (registered_actions.ContainsKey(event_name)) {
+			registered_actions[event_name](data);
+		}
+
 		// "_start" events come from UIEventListener.Start restoring toggle state and are kept out
 		// of analytics; any name containing "_start" anywhere is skipped.
 		if (!event_name.Contains("_start")) {
 
 			switch (event_name) {
 			case "on_link":
-				// These names are logged with the current value appended, e.g. "on_gyro/True";
-				// since logging runs before the callback, the value may be the one from before
-				// this event.
+				// These names are logged with the value after the callback appended, e.g.
+				// "on_gyro/True".
 				GoogleAnalytics.instance.LogScreen("on_link/" + Core.get_instance().active_cherryblossom_scene_level_id);
 				break;
 			case "on_dualview":
@@ -45,11 +49,6 @@ public class EventManager
 
 			}
 
-		}
-
-		// Unregistered names are logged but otherwise ignored.
-		if (registered_actions.ContainsKey(event_name)) {
-			registered_actions[event_name](data);
 		}
 
 	}

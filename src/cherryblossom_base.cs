@@ -41,6 +41,9 @@ public class cherryblossom_base : MonoBehaviour {
 	public virtual void on_start()
 	{
 		cardboard_init ();
+
+		analytic_start_time = TimeUtils.now_in_milliseconds ();
+		analytic_update_event_name = Application.loadedLevelName;
 	}
 
 	public virtual void on_update()
