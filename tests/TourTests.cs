@@ -180,10 +180,13 @@ public class TourTests : Tour
 		Assert.Equal(1, core.active_cherryblossom_scene_level_id);
 		Assert.Equal("cherryblossom_main_static", Application.loadedLevelName);
 
+		load("cherryblossom_home");
 		core.active_cherryblossom_scene_level_id = 2;
 		core.dual_view = false;
 		load("cherryblossom_main_static");
-		Engine.run(61);
+		Engine.run(59);
+		Assert.Equal(2, core.active_cherryblossom_scene_level_id);
+		Engine.run(2);
 		Assert.Equal("cherryblossom_home", Application.loadedLevelName);
 		Assert.True(core.dual_view);
 	}
