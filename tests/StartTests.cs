@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,10 @@ public class StartTests : Tour
 		Assert.Equal(5, DataManager.get_instance().link_levels.Count);
 		Assert.Equal("Tea Garden", DataManager.get_instance().scene_levels[1].title);
 		Assert.Equal("spring", find<AudioSource>("music").clip.name);
+
+		// the hotspot's Arabic text is prepared in lines
+		FieldInfo arabic = typeof(CherryblossomLinkLevel).GetField("text_arabic_expanded", BindingFlags.NonPublic | BindingFlags.Instance);
+		Assert.Contains("\n", (string)arabic.GetValue(DataManager.get_instance().link_levels[2]));
 
 		// the events are registered
 		click("on_info");
