@@ -14,7 +14,7 @@ public class ArabicTextUtil
             for(int i=0;i<split_sentences.Length;i++)
             {
                 string buffer_text = RTL.GetText(split_sentences[i], numberFormat, isLtrText, wordWrapBias);
-                result_text += buffer_text + "\n";
+                result_text += buffer_text + (i < split_sentences.Length - 1 ? "\n" : "");
             }
         }
         else

@@ -17,9 +17,9 @@ public class Intent
 
     public static void ShareTextTwitter(string text, string url = "", string hashtags = "")
     {
-        // Parts join in the order url, hashtags, text; url "a" and empty hashtags give
-        // "...tweet?url=a&hashtags=&text=...".
-        string twitter_url = "http://www.twitter.com/intent/tweet?url="+url+"&hashtags="+hashtags+"&text="+text;
+        // Parts join, each URL-encoded, in the order url, hashtags, text; url "a" and empty hashtags
+        // give "...tweet?url=a&hashtags=&text=...".
+        string twitter_url = "http://www.twitter.com/intent/tweet?url="+Uri.EscapeDataString(url)+"&hashtags="+Uri.EscapeDataString(hashtags)+"&text="+Uri.EscapeDataString(text);
         SendImplicitUrl(twitter_url);
     }
     public static void ShareTextFacebook(string text)
@@ -130,20 +130,20 @@ public class IntentUsage : MonoBehaviour
     int height= 100;
     private void OnGUI()
     {
-        if (GUI.Button(new Rect(x, y, x+width, y+height), "SendImage"))
+        if (GUI.Button(new Rect(x, y, width, height), "SendImage"))
         {
             Application.CaptureScreenshot("capture.png");
             string path = Application.persistentDataPath + "/capture.png";
             
             Intent.SendImage("image/png", "ACTION_SEND", "Hi", path);
         }
-        if (GUI.Button(new Rect(x, y+height, x+width, y+height), "Twitter"))
+        if (GUI.Button(new Rect(x, y+height, width, height), "Twitter"))
         {
             Intent.ShareTextTwitter("I'm ranked 10th world wide ranking. I'm ranked 10th world wide ranking.",
                 "https://play.google.com/store/apps/details?id=com.example.brainwave",
                 string.Empty);
         }
-        if (GUI.Button(new Rect(x, y+height*2, x+width, y+height), "Facebook"))
+        if (GUI.Button(new Rect(x, y+height*2, width, height), "Facebook"))
         {
             Intent.ShareTextFacebook("Hi");
         }

@@ -132,8 +132,8 @@ public class MenuTests : Tour
 	[Fact]
 	public void the_intent_helpers_build_their_intents()
 	{
-		Intent.ShareTextTwitter("hi", "a");
-		Assert.Contains("android.net.Uri.parse(http://www.twitter.com/intent/tweet?url=a&hashtags=&text=hi)", Engine.calls);
+		Intent.ShareTextTwitter("hi & bye #1", "a?b=c");
+		Assert.Contains("android.net.Uri.parse(http://www.twitter.com/intent/tweet?url=a%3Fb%3Dc&hashtags=&text=hi%20%26%20bye%20%231)", Engine.calls);
 		Intent.ShareTextFacebook("hi");
 		Assert.Contains(Engine.calls, call => call.StartsWith("android.net.Uri.parse(https://www.facebook.com/dialog/feed?"));
 		Intent.SendExplicit("com.example.app", "hi");
@@ -160,7 +160,7 @@ public class MenuTests : Tour
 		}
 		Assert.Contains("Application.CaptureScreenshot(capture.png)", Engine.calls);
 		Assert.Contains("android.content.Intent.putExtra(android.intent.extra.TEXT, Hi)", Engine.calls);
-		Assert.Contains(Engine.calls, call => call.StartsWith("android.net.Uri.parse(http://www.twitter.com/intent/tweet?url=https://play.google.com"));
+		Assert.Contains(Engine.calls, call => call.StartsWith("android.net.Uri.parse(http://www.twitter.com/intent/tweet?url=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.example.brainwave&hashtags=&text=I%27m%20ranked"));
 		Assert.Contains(Engine.calls, call => call.StartsWith("android.net.Uri.parse(https://www.facebook.com/dialog/feed?"));
 
 		load("RollbarTest");
