@@ -115,9 +115,9 @@ public class CherryblossomSceneLevel {
 	void init_camera()
 	{
 		if (Core.get_instance ().dual_view) {
-			Camera.main.camera.fieldOfView = fov_dual;
+			Camera.main.fieldOfView = fov_dual;
 		} else {
-			Camera.main.camera.fieldOfView = fov_single;
+			Camera.main.fieldOfView = fov_single;
 		}
 	}
 
