@@ -215,7 +215,7 @@ public class CherryblossomSceneLevel {
 		// changes.
 		if (bg_music == null) {
 			bg_music = new GameObject ("music");
-			AudioSource as_new = bg_music.AddComponent<AudioSource> ();
+			bg_music.AddComponent<AudioSource> ();
 			GameObject.DontDestroyOnLoad (bg_music);
 		}
 

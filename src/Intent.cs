@@ -100,7 +100,6 @@ public class Intent
         intentObject.Call<AndroidJavaObject>("setType", "video/*");
         intentObject.Call<AndroidJavaObject>("setAction", intentObject.GetStatic<string>("ACTION_PICK"));
         
-        AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
         currentActivity.Call("startActivity", intentObject);
         intentObject.Dispose();
     }
