@@ -72,8 +72,7 @@ public class Core
 	}
 
 	public void on_home(object data){
-		// Same value as default_cherryblossom_scene_level_id.
-		active_cherryblossom_scene_level_id = 1;
+		active_cherryblossom_scene_level_id = default_cherryblossom_scene_level_id;
 		Router.get_instance().nagivate("cherryblossom_home");
 	}
 

@@ -72,8 +72,8 @@ public class cherryblossom_base : MonoBehaviour {
 			cardboard.VRModeEnabled = Core.get_instance().dual_view;
 		}
 
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on while the headset is worn.
-		Screen.sleepTimeout = -1;
+		// The screen stays on while the headset is worn.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	//ANALYTICS
