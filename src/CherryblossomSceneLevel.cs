@@ -131,16 +131,16 @@ public class CherryblossomSceneLevel {
 
 	public void init_geometry()
 	{
-		GameObject sphere_v = GameObject.Find (geometry);
-		sphere_v.renderer.enabled = true;
+		GameObject geometry_object = GameObject.Find (geometry);
+		geometry_object.renderer.enabled = true;
 		if (type == "image") {
-			sphere_v.renderer.material.mainTexture = Resources.Load ("Textures/nofilter/scene/" + image) as Texture2D;
+			geometry_object.renderer.material.mainTexture = Resources.Load ("Textures/nofilter/scene/" + image) as Texture2D;
 		} else {
-			EasyMovieTextureManager.get_instance().load_and_play(image, true, true, sphere_v, false);
+			EasyMovieTextureManager.get_instance().load_and_play(image, true, true, geometry_object, false);
 		}
 
 		//Scale the image to keep the aspect ratio by adjusting the u,v counts
-		sphere_v.renderer.material.mainTextureScale = new Vector2 (u_count, v_count);
+		geometry_object.renderer.material.mainTextureScale = new Vector2 (u_count, v_count);
 		//For the sphere case, the image is wrapped around the curve - so the scale is hard coded, and rotation is adjusted depending on aspect ratio
 		float base_scale = 6000;
 		//Adjust scale/rotate to different spheres
@@ -149,12 +149,12 @@ public class CherryblossomSceneLevel {
 			// Offset as a fraction of image width becomes yaw. For example, offset 1000 and width
 			// 4000 give 0.25, which is 90 degrees.
 			float adj = offset / width;
-			sphere_v.transform.rotation = Quaternion.Euler (0, adj * 360, 0);
-			sphere_v.transform.localScale = new Vector3 (base_scale, base_scale, base_scale);
+			geometry_object.transform.rotation = Quaternion.Euler (0, adj * 360, 0);
+			geometry_object.transform.localScale = new Vector3 (base_scale, base_scale, base_scale);
 		} else {
 			//Adjust the plane to be the same as the image size
 			float ratio = height / width;
-			sphere_v.transform.localScale = new Vector3 (base_scale, base_scale * ratio, base_scale);
+			geometry_object.transform.localScale = new Vector3 (base_scale, base_scale * ratio, base_scale);
 		}
 
 		turnoff_other_geometries ();
@@ -163,11 +163,11 @@ public class CherryblossomSceneLevel {
 	void turnoff_other_geometries()
 	{
 		if (geometry == "Sphere") {
-			GameObject ga = GameObject.Find ("Plain");
-			ga.renderer.enabled = false;
+			GameObject other_geometry = GameObject.Find ("Plain");
+			other_geometry.renderer.enabled = false;
 		} else {
-			GameObject ga = GameObject.Find ("Sphere");
-			ga.renderer.enabled = false;
+			GameObject other_geometry = GameObject.Find ("Sphere");
+			other_geometry.renderer.enabled = false;
 		}
 	}
 

@@ -187,10 +187,10 @@ public class Core
 		}
 
 		// change the translation
-		GameObject arabic = GameObject.Find("on_english");
+		GameObject english_button = GameObject.Find("on_english");
 		
-		if (arabic != null) {
-			on_english_start(arabic);
+		if (english_button != null) {
+			on_english_start(english_button);
 		}
 	}
 	
